@@ -18,14 +18,6 @@ public class PlayerScript : MonoBehaviour
     {
         this.direction = Vector3.zero;
 
-        // Only bots existing when the player starts are tracked; bots spawned later are not added.
-        GameObject[] botList = GameObject.FindGameObjectsWithTag("Bot");
-
-        foreach (GameObject bot in botList)
-        {
-            this.characterList.Add(bot);
-        }
-
         this.characterList.Add(this.gameObject);
     }
 
@@ -37,6 +29,18 @@ public class PlayerScript : MonoBehaviour
             this.direction = new Vector3(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical"), 0);
             // Raw axes are not normalized, so diagonal movement is about 1.41 times faster.
             transform.Translate(direction * this.vitesse * Time.deltaTime);
+
+            // The bots appear after the countdown, after the player starts: each one joins the list
+            // once it is in the scene.
+            GameObject[] botList = GameObject.FindGameObjectsWithTag("Bot");
+
+            foreach (GameObject bot in botList)
+            {
+                if (!this.characterList.Contains(bot))
+                {
+                    this.characterList.Add(bot);
+                }
+            }
 
             // Trie la liste de tous les personnages selon leurs positions Y---------------------
             if (this.characterList.Count > 0)

@@ -49,9 +49,9 @@ public class Diamond : Strategy
         orderPoint = new string[4] { "2", "14", "22", "10" };
         pointDirections = new Hashtable(8);
         pointDirections["2"] = (Vector2)direction.SE;
-        pointDirections["24"] = (Vector2)direction.SW;
-        pointDirections["20"] = (Vector2)direction.NW;
-        pointDirections["0"] = (Vector2)direction.NE;
+        pointDirections["14"] = (Vector2)direction.SW;
+        pointDirections["22"] = (Vector2)direction.NW;
+        pointDirections["10"] = (Vector2)direction.NE;
     }
 
 }
