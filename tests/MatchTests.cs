@@ -81,8 +81,15 @@ public class MatchTests : SceneTest
         Input.axes["Horizontal"] = 1f;
         Engine.Run(0.5f);
         Assert.Equal(over, Position("Player(Clone)"));
-        // About 5.3 s of points at 10 a frame.
-        Assert.Equal(stored > 4000 ? stored : 3200, PlayerPrefs.GetInt("Score"), stored > 4000 ? 0 : 200f);
+        if (stored > 4000)
+        {
+            Assert.Equal(stored, PlayerPrefs.GetInt("Score"));
+        }
+        else
+        {
+            // About 5.3 s of points at 10 a frame.
+            Assert.InRange(PlayerPrefs.GetInt("Score"), 3000, 3400);
+        }
     }
 
     [Fact]
