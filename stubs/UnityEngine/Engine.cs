@@ -2,6 +2,7 @@
 // how each scene is built, loads the first one and steps frames of 1/60 s. Its state is global, as the engine's is.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -64,11 +65,7 @@ namespace UnityEngine
 
         public static void Step()
         {
-            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-            foreach (GameObject o in objects)
-            {
-                behaviours.AddRange(o.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
-            }
+            List<MonoBehaviour> behaviours = All<MonoBehaviour>();
             foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (!behaviour.started)
@@ -109,6 +106,14 @@ namespace UnityEngine
             }
         }
 
+        // The components of that type on the objects of the scene.
+        private static List<T> All<T>() where T : Component
+        {
+            List<T> found = new List<T>();
+            objects.ForEach(o => found.AddRange(o.components.OfType<T>()));
+            return found;
+        }
+
         /// <summary>
         /// Runs a coroutine up to its next yield; a WaitForSeconds holds it that long.
         /// </summary>
@@ -124,8 +129,7 @@ namespace UnityEngine
         // Sends OnTriggerEnter2D / OnTriggerExit2D to both objects when two circles start or stop overlapping.
         private static void Triggers()
         {
-            List<CircleCollider2D> colliders = new List<CircleCollider2D>();
-            objects.ForEach(o => colliders.AddRange(o.components.FindAll(c => c is CircleCollider2D).ConvertAll(c => (CircleCollider2D)c)));
+            List<CircleCollider2D> colliders = All<CircleCollider2D>();
             HashSet<(CircleCollider2D, CircleCollider2D)> now = new HashSet<(CircleCollider2D, CircleCollider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
