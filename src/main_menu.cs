@@ -51,13 +51,13 @@ public class main_menu : MonoBehaviour
         this.index = 0;
         this.titre.transform.position = new Vector2(-10f, -5f);
         // Spawns a bubble every second starting at once.
-        this.InvokeRepeating("spawnBull", (float)0, (float)1);
+        this.InvokeRepeating("spawnBull", 0f, 1f);
     }
 
     void spawnBull ()
     {
         // Int Range excludes the maximum: X in -7..6, Y in -10..-8, below the screen.
-        Instantiate(this.bull, new Vector3((float)Random.Range(-7, 7), (float)Random.Range(-10, -7), (float)0), Quaternion.identity);
+        Instantiate(this.bull, new Vector3(Random.Range(-7, 7), Random.Range(-10, -7), 0f), Quaternion.identity);
     }
     
     void Update ()
@@ -80,15 +80,13 @@ public class main_menu : MonoBehaviour
             }
         
             // Animation du titre et du logo depuis le bas
-            Vector3 tmp = this.titre.transform.position;
             // Title slides right and up independently until it reaches x 0.2 and y 2.8.
-            if (tmp.x < 0.2f)
+            if (this.titre.transform.position.x < 0.2f)
             {
                 this.titre.transform.Translate(Vector3.right * 7f * Time.deltaTime);
             }
 
-            Vector3 tmp2 = this.titre.transform.position;
-            if (tmp2.y < 2.8f)
+            if (this.titre.transform.position.y < 2.8f)
             {
                 this.titre.transform.Translate(Vector3.up * 7f * Time.deltaTime);
             }
