@@ -48,10 +48,10 @@ public class Diamond : Strategy
         // first.
         orderPoint = new string[4] { "2", "14", "22", "10" };
         pointDirections = new Hashtable(8);
-        pointDirections["2"] = (Vector2)direction.SE;
-        pointDirections["14"] = (Vector2)direction.SW;
-        pointDirections["22"] = (Vector2)direction.NW;
-        pointDirections["10"] = (Vector2)direction.NE;
+        pointDirections["2"] = direction.SE;
+        pointDirections["14"] = direction.SW;
+        pointDirections["22"] = direction.NW;
+        pointDirections["10"] = direction.NE;
     }
 
 }
@@ -61,10 +61,10 @@ public class Square : Strategy
     {
         orderPoint = new string[4] { "4", "24", "20", "0" };
         pointDirections = new Hashtable(8);
-        pointDirections["4"] = (Vector2)direction.S;
-        pointDirections["24"] = (Vector2)direction.W;
-        pointDirections["20"] = (Vector2)direction.N;
-        pointDirections["0"] = (Vector2)direction.E;
+        pointDirections["4"] = direction.S;
+        pointDirections["24"] = direction.W;
+        pointDirections["20"] = direction.N;
+        pointDirections["0"] = direction.E;
     }
 
 }
