@@ -65,7 +65,7 @@ public class ControllerScript : MonoBehaviour
         this.needColor = false;
         // The match starts paused for a four-second countdown before bots appear.
         this.inPause = true;
-        this.compteRebours = (GameObject)Instantiate(prefabCompteur, Vector3.zero, Quaternion.identity);
+        this.compteRebours = Instantiate(prefabCompteur, Vector3.zero, Quaternion.identity);
         this.compteRebours.GetComponent<Animator>().SetBool("inPause", this.inPause);
     }
 	
@@ -117,7 +117,7 @@ public class ControllerScript : MonoBehaviour
                 // The path pattern changes on every second tier reached: 2, 4, 6, 8, 10.
                 if (this.palierActuel != 0 && this.palierActuel % 2 == 0)
                 {
-                    base.gameObject.GetComponent<Map>().nextPattern();
+                    this.gameObject.GetComponent<Map>().nextPattern();
                 }
                 GameObject.Find("Star").GetComponent<Animator>().SetInteger("state", this.palierActuel);
             }

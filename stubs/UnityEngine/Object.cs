@@ -10,12 +10,12 @@ namespace UnityEngine
         /// <summary>
         /// Copies a GameObject, or the object of a Transform, with its children and components into the scene.
         /// </summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = Copy(original as GameObject ?? ((Component)original).gameObject, null);
+            GameObject copy = Copy(original as GameObject ?? (original as Component).gameObject, null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return original is Transform ? copy.transform : copy;
+            return (T)(original is Transform ? copy.transform : (Object)copy);
         }
 
         private static GameObject Copy(GameObject original, Transform parent)
