@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class BotBehavior : MonoBehaviour
 {
-    protected float tmpTime;
+    protected float lastActionTime;
     protected float nextAction;
     protected float disableTime;
     protected bool trigger;
@@ -15,7 +15,7 @@ public class BotBehavior : MonoBehaviour
     void Start ()
 	{
         this.nextActionTime();
-        this.tmpTime = Time.time;
+        this.lastActionTime = Time.time;
         this.trigger = false;
         this.behaviorTime = 0.4f;
     }
@@ -27,16 +27,16 @@ public class BotBehavior : MonoBehaviour
             this.initialBehavior();
         } 
 
-        // nextAction is measured from tmpTime, so the wait restarts after each trigger rather than
-        // accumulating.
-        if (this.nextAction + this.tmpTime <= Time.time)
+        // nextAction is measured from lastActionTime, so the wait restarts after each trigger rather
+        // than accumulating.
+        if (this.nextAction + this.lastActionTime <= Time.time)
         {
             this.behaviorTriggered();
             this.nextActionTime();
 
             // Tells the controller a new bot behavior began so it can expect a player response.
             GameObject.Find("_GM").GetComponent<ControllerScript>().behaviorChanged();
-            this.tmpTime = Time.time;
+            this.lastActionTime = Time.time;
         }
     }
 

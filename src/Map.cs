@@ -328,16 +328,16 @@ public class Map : MonoBehaviour
     // s'occupe également de s'assurer que le pattern change tout le temps
     public void nextPattern ()
     {
-       int tmp = Random.Range(0, 5);
+       int newIndex = Random.Range(0, 5);
        
        // Rerolls until the index differs from the current one, so a change always happens; needs
        // at least two patterns or it never ends.
-       while (tmp == this.lastIndex)
+       while (newIndex == this.lastIndex)
        {
-            tmp = Random.Range(0, 5);
+            newIndex = Random.Range(0, 5);
         }
 
-        setPattern(this.tabPattern[tmp]);
-        this.lastIndex = tmp;
+        setPattern(this.tabPattern[newIndex]);
+        this.lastIndex = newIndex;
     }
 }
