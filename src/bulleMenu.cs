@@ -13,7 +13,7 @@ public class bulleMenu : MonoBehaviour
         float randomScale = Random.Range(0.2f, 1.0f);
         // Z scale 0 is harmless for a flat sprite.
         this.transform.localScale = new Vector3(randomScale, randomScale, 0);
-        transform.rotation = Quaternion.AngleAxis(90, new Vector3(0f, 0f, 1f));
+        transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
         this.frequency = 0.5f;
         this.amplitude = 0.8f;
     }
