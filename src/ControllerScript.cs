@@ -43,7 +43,7 @@ public class ControllerScript : MonoBehaviour
 
     void Start ()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < this.paliers.Length; i++)
         {
             // Tier thresholds are 3000, 6000 … 30000, counted as points gained since startScore.
             paliers[i] = 3000 + i * 3000;
@@ -110,8 +110,8 @@ public class ControllerScript : MonoBehaviour
                 this.currentBehavior = 0;
             }
 
-            // The palierActuel < 10 guard keeps the index inside the ten-entry paliers array.
-            if (this.palierActuel < 10 && this.score - this.startScore > this.paliers[this.palierActuel])
+            // This guard keeps the index inside the paliers array.
+            if (this.palierActuel < this.paliers.Length && this.score - this.startScore > this.paliers[this.palierActuel])
             {
                 this.palierActuel++;
                 // The path pattern changes on every second tier reached: 2, 4, 6, 8, 10.

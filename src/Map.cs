@@ -281,8 +281,8 @@ public class Map : MonoBehaviour
         this.tabPattern[3] = new patternTriangle();
         this.tabPattern[4] = new patternZiguigui();
 
-        // The int overload excludes 5, giving indices 0 to 4 inside tabPattern.
-        this.lastIndex = Random.Range(0, 5);
+        // The int overload excludes the maximum, giving an index inside tabPattern.
+        this.lastIndex = Random.Range(0, this.tabPattern.Length);
         setPattern(this.tabPattern[this.lastIndex]);
     }
 
@@ -328,13 +328,13 @@ public class Map : MonoBehaviour
     // s'occupe également de s'assurer que le pattern change tout le temps
     public void nextPattern ()
     {
-       int newIndex = Random.Range(0, 5);
+       int newIndex = Random.Range(0, this.tabPattern.Length);
        
        // Rerolls until the index differs from the current one, so a change always happens; needs
        // at least two patterns or it never ends.
        while (newIndex == this.lastIndex)
        {
-            newIndex = Random.Range(0, 5);
+            newIndex = Random.Range(0, this.tabPattern.Length);
         }
 
         setPattern(this.tabPattern[newIndex]);
